@@ -43,7 +43,7 @@ public class AudioManager : MonoBehaviour
 
     void Start()
     {
-     
+        playMusic();
     }
 
     /// <summary>

@@ -18,8 +18,8 @@ public class ContentFiller : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Without a saved key GetInt returns 0, so every mission starts locked.
-        lastUnlockedLevel = PlayerPrefs.GetInt("unlockedLevel");
+        // With nothing saved, mission 1 is open.
+        lastUnlockedLevel = PlayerPrefs.GetInt("unlockedLevel", 1);
 
         for (int i = 1; i < 37; i++)
         {

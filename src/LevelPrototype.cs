@@ -1912,7 +1912,7 @@ public class LevelPrototype : MonoBehaviour
                     }
 
                     if (WireWithTagIsCut(9) || WireWithTagIsCut(10) || WireWithTagIsCut(11) ||
-                        WireWithTagIsCut(120) || WireWithTagIsCut(13) || WireWithTagIsCut(14))
+                        WireWithTagIsCut(12) || WireWithTagIsCut(13) || WireWithTagIsCut(14))
                     {
                         LevelFailed();
                     }
@@ -1996,7 +1996,7 @@ public class LevelPrototype : MonoBehaviour
                        ScrewWithTagIsUnscrewed(4) && ScrewWithTagIsUnscrewed(5) && ScrewWithTagIsUnscrewed(6) &&
                        ScrewWithTagIsUnscrewed(7) && ScrewWithTagIsUnscrewed(8) && ScrewWithTagIsUnscrewed(9) &&
                        ScrewWithTagIsUnscrewed(10) && ScrewWithTagIsUnscrewed(11) && ScrewWithTagIsUnscrewed(12) &&
-                       ScrewWithTagIsUnscrewed(13) && ScrewWithTagIsUnscrewed(14) && ScrewWithTagIsUnscrewed(13) &&
+                       ScrewWithTagIsUnscrewed(13) && ScrewWithTagIsUnscrewed(14) && ScrewWithTagIsUnscrewed(15) &&
                        ScrewWithTagIsUnscrewed(16) && ScrewWithTagIsUnscrewed(17) && ScrewWithTagIsUnscrewed(18) &&
                        ScrewWithTagIsUnscrewed(19) && ScrewWithTagIsUnscrewed(20) && ScrewWithTagIsUnscrewed(21) &&
                        ScrewWithTagIsUnscrewed(22) && ScrewWithTagIsUnscrewed(23) && ScrewWithTagIsUnscrewed(24))

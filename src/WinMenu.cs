@@ -51,7 +51,7 @@ public class WinMenu : MonoBehaviour {
 	public void ShowWin(){
 		winUI.SetActive(true);
 		if(PlayerPrefs.GetInt("fullVersion") == 1){
-			nextButton.SetActive(true);
+			nextButton.SetActive(controller.LevelID != 36);
 		}
 		else{
 			IAPInterface.SetActive(true);
@@ -78,15 +78,15 @@ public class WinMenu : MonoBehaviour {
 	}
 	/// <summary>
 	/// This is called by name through Invoke, so renaming it breaks the delayed call. Buttons come
-	/// back even with no loaded ad. The win field, not the Show method that ran, decides which
-	/// buttons return.
+	/// back even with no loaded ad, but Next never on level 36. The win field, not the Show method
+	/// that ran, decides which buttons return.
 	/// </summary>
 	public void ShowInterstitial(){
 		if (interstitial != null && interstitial.IsLoaded()) {
             interstitial.Show();
         }
 		if(win)
-			nextButton.SetActive(true);
+			nextButton.SetActive(controller.LevelID != 36);
 		else{
 			loseRetry.SetActive(true);
 			loseHome.SetActive(true);
@@ -123,10 +123,9 @@ public class WinMenu : MonoBehaviour {
 	public void ContinueToNextLevel(){
 		obj = GameObject.Find("Controler");
 		controller = obj.GetComponent<LevelPrototype>();
-		// Finishing level 5 stores 6 as unlockedLevel. The value is overwritten each time, not
-		// compared with the stored one.
+		// Finishing level 5 stores 6 as unlockedLevel, unless a higher level is already stored.
 		int levelNumber = controller.LevelID +1;
-        PlayerPrefs.SetInt("unlockedLevel",levelNumber);
+        PlayerPrefs.SetInt("unlockedLevel",Mathf.Max(levelNumber, PlayerPrefs.GetInt("unlockedLevel")));
         Debug.Log("Setting first unlocked level to:"+levelNumber);
 
 		controller.levelView.OnBackPressed();
