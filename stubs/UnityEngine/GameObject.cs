@@ -10,10 +10,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         private bool m_ActiveSelf = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }

@@ -49,11 +49,6 @@ namespace UnityEngine
             return RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         /// <summary>Takes effect at the end of the frame; OnDestroy runs then.</summary>
         public static void Destroy(Object obj)
         {

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return SceneState.deltaTime; } }
         public static float time { get { return (float)SceneState.time; } }
-        public static int frameCount { get { return SceneState.frameCount; } }
     }
 
     /// <summary>The pointer; the host sets mousePosition and mousePressed frame by frame.</summary>
