@@ -100,6 +100,7 @@ public static class SceneBuilder
         LevelSelectorMenu menu = Add<LevelSelectorMenu>("LevelSelectorMenu", prefabs);
         ContentFiller filler = Add<ContentFiller>("Content", menu.transform);
         filler.levelSelectorMenu = menu;
+        menu.content = filler;
         filler.model = model;
         return menu;
     }

@@ -16,7 +16,9 @@ public sealed class Game : IDisposable
 {
     readonly string prefs = Path.GetTempFileName();
     readonly StringWriter output = new StringWriter();
+    readonly StringWriter errors = new StringWriter();
     readonly TextWriter console = Console.Out;
+    readonly TextWriter consoleErrors = Console.Error;
     readonly Host host = new Host();
 
     /// <summary>Progress 0 means nothing saved, as on a first start.</summary>
@@ -32,6 +34,7 @@ public sealed class Game : IDisposable
             PlayerPrefs.SetInt("fullVersion", 1);
         }
         Console.SetOut(output);
+        Console.SetError(errors);
         Restart();
     }
 
@@ -42,7 +45,10 @@ public sealed class Game : IDisposable
         output.GetStringBuilder().Clear();
     }
 
-    /// <summary>Runs the commands; returns what the game printed meanwhile.</summary>
+    /// <summary>
+    /// Runs the commands; returns what the game printed meanwhile. An exception that the game
+    /// logged (Debug.LogException) fails the test.
+    /// </summary>
     public string Do(params string[] commands)
     {
         output.GetStringBuilder().Clear();
@@ -50,6 +56,7 @@ public sealed class Game : IDisposable
         {
             host.Execute(command);
         }
+        Assert.Equal("", errors.ToString());
         return output.ToString();
     }
 
@@ -124,6 +131,7 @@ public sealed class Game : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        Console.SetError(consoleErrors);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", null);
         File.Delete(prefs);
     }

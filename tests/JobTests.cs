@@ -22,20 +22,22 @@ public class JobTests
     [Fact]
     public void MissionSelect_OpensTheMissionsUpToTheSavedProgress()
     {
-        using (Game first = new Game())
-        {
-            Assert.True(Game.Taps("Mission"));
-            GameObject second = Host.Shown("Mission")[1];
-            Assert.Equal("is not interactable", Host.WhyNoTap(second));
-            Assert.True(second.transform.Find("Text").GetComponent<Text>().enabled);
-            Assert.Equal(0.5f, second.transform.Find("Image").GetComponent<Image>().color.a);
-            Assert.Contains("nothing happened", first.Do("tap Mission 2"));
-            Assert.False(Game.IsShown("BreefingMenu"));
-        }
-        using Game later = new Game(unlockedLevel: 3);
-        Assert.Null(Host.WhyNoTap(Host.Shown("Mission")[2]));
-        Assert.NotNull(Host.WhyNoTap(Host.Shown("Mission")[3]));
-        Assert.False(Host.Shown("Mission")[2].transform.Find("Text").GetComponent<Text>().enabled);
+        using Game game = new Game();
+        Assert.True(Game.Taps("Mission"));
+        GameObject second = Host.Shown("Mission")[1];
+        Assert.Equal("is not interactable", Host.WhyNoTap(second));
+        Assert.True(second.transform.Find("Text").GetComponent<Text>().enabled);
+        Assert.Equal(0.5f, second.transform.Find("Image").GetComponent<Image>().color.a);
+        Assert.Contains("nothing happened", game.Do("tap Mission 2"));
+        Assert.False(Game.IsShown("BreefingMenu"));
+
+        // Back on the mission select after Next, with no restart, the next mission is open.
+        game.Play(1);
+        game.Cut(5);
+        game.Do("wait 3.5", "tap Next", "tap TapToContinue", "wait 1", "tap HomeButton", "tap Yes");
+        Assert.Null(Host.WhyNoTap(Host.Shown("Mission")[1]));
+        Assert.False(Host.Shown("Mission")[1].transform.Find("Text").GetComponent<Text>().enabled);
+        Assert.NotNull(Host.WhyNoTap(Host.Shown("Mission")[2]));
     }
 
     [Fact]

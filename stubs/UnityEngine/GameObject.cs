@@ -46,12 +46,15 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Activating an object runs Awake on the components that were never awake.</summary>
+        /// <summary>
+        /// Activating an object runs Awake on the components that were never awake, and OnEnable.
+        /// </summary>
         public void SetActive(bool value)
         {
+            bool wasActive = activeInHierarchy;
             m_ActiveSelf = value;
             if (value)
-                SceneState.AwakeTree(this);
+                SceneState.AwakeTree(this, !wasActive);
         }
 
         internal void Attach(Component component)
@@ -164,7 +167,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Awake, Start, Update and OnDestroy are found by name, private or public, as Unity does.
+    /// Awake, OnEnable, Start, Update and OnDestroy are found by name, private or public, as Unity does.
     /// </summary>
     public class MonoBehaviour : Behaviour
     {

@@ -103,22 +103,30 @@ namespace UnityEngine
                 Collect(child.gameObject, result);
         }
 
-        /// <summary>Awake on each never-awoken behaviour of an object now active in the hierarchy.</summary>
-        internal static void AwakeTree(GameObject obj)
+        /// <summary>
+        /// Awake on each never-awoken behaviour of an object now active in the hierarchy, then
+        /// OnEnable on it, or on every enabled behaviour where the tree was just activated.
+        /// </summary>
+        internal static void AwakeTree(GameObject obj, bool activated = false)
         {
             if (!obj.activeInHierarchy)
                 return;
             foreach (Component component in obj.components.ToArray())
             {
-                if (component is MonoBehaviour behaviour && !behaviour.m_Awoken)
+                if (component is MonoBehaviour behaviour && (!behaviour.m_Awoken || activated))
                 {
-                    behaviour.m_Awoken = true;
-                    behaviour.m_AwakeFrame = frameCount;
-                    Send(behaviour, "Awake");
+                    if (!behaviour.m_Awoken)
+                    {
+                        behaviour.m_Awoken = true;
+                        behaviour.m_AwakeFrame = frameCount;
+                        Send(behaviour, "Awake");
+                    }
+                    if (behaviour.enabled)
+                        Send(behaviour, "OnEnable");
                 }
             }
             foreach (Transform child in obj.transform.children.ToArray())
-                AwakeTree(child.gameObject);
+                AwakeTree(child.gameObject, activated);
         }
 
         /// <summary>Calls a parameterless method by name; an exception is logged, as Unity does.</summary>
@@ -184,7 +192,8 @@ namespace UnityEngine
 
         internal static void DestroyNow(Object obj)
         {
-            List<MonoBehaviour> destroyed = new List<MonoBehaviour>();
+            // OnDestroy runs while the tree can still be reached; it counts as destroyed after.
+            List<Object> destroyed = new List<Object> { obj };
             if (obj is GameObject gameObject)
             {
                 Transform parent = gameObject.transform.parent;
@@ -192,38 +201,29 @@ namespace UnityEngine
                     roots.Remove(gameObject);
                 else
                     parent.children.Remove(gameObject.transform);
-                MarkDestroyed(gameObject, destroyed);
+                destroyed.Clear();
+                CollectTree(gameObject, destroyed);
             }
             else if (obj is Component component)
             {
                 component.gameObject.components.Remove(component);
-                component.m_Destroyed = true;
-                if (component is MonoBehaviour behaviour)
-                    destroyed.Add(behaviour);
             }
-            else
+            foreach (Object dying in destroyed)
             {
-                obj.m_Destroyed = true;
-            }
-            foreach (MonoBehaviour behaviour in destroyed)
-            {
-                if (behaviour.m_Awoken)
+                if (dying is MonoBehaviour behaviour && behaviour.m_Awoken)
                     Send(behaviour, "OnDestroy");
             }
+            foreach (Object dying in destroyed)
+                dying.m_Destroyed = true;
             invokes.RemoveAll(call => call.target.m_Destroyed);
         }
 
-        private static void MarkDestroyed(GameObject obj, List<MonoBehaviour> destroyed)
+        private static void CollectTree(GameObject obj, List<Object> destroyed)
         {
-            obj.m_Destroyed = true;
-            foreach (Component component in obj.components)
-            {
-                component.m_Destroyed = true;
-                if (component is MonoBehaviour behaviour)
-                    destroyed.Add(behaviour);
-            }
+            destroyed.Add(obj);
+            destroyed.AddRange(obj.components);
             foreach (Transform child in obj.transform.children)
-                MarkDestroyed(child.gameObject, destroyed);
+                CollectTree(child.gameObject, destroyed);
         }
     }
 }
