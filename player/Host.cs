@@ -11,7 +11,8 @@ using UnityEngine.Video;
 
 /// <summary>
 /// Plays the scene at a fixed step of 1/30 s of game time, which passes only with the input: one
-/// frame after each command, and `wait` for longer. Typed commands stand in for the touch screen.
+/// frame after a tap, two in a swipe, three in a drag, and `wait` for longer. Typed commands stand
+/// in for the touch screen.
 /// </summary>
 public class Host
 {
@@ -187,7 +188,7 @@ public class Host
             Console.WriteLine("nothing happened: no " + name + " to drag");
             return;
         }
-        PointerEventData data = new PointerEventData { position = new Vector2(x, y) };
+        PointerEventData data = new PointerEventData();
         Input.mousePosition = obj.transform.position;
         Input.mousePressed = true;
         Frames(1);

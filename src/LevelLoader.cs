@@ -3,16 +3,14 @@ using UnityEngine;
 using YamlDotNet.Serialization;
 
 /// <summary>
-/// Reads mission id's YAML file, the TextAsset Levels/Level{id}/level{id}, into level.
+/// Reads mission id's YAML file, the TextAsset Levels/Level{id}/level{id}, into a level.
 /// </summary>
 public class LevelLoader
 {
-    public level level;
-
     public level Load(int id)
     {
         TextAsset file = Resources.Load<TextAsset>("Levels/Level" + id + "/level" + id);
-        level = new DeserializerBuilder().Build().Deserialize<level>(file.text);
+        level level = new DeserializerBuilder().Build().Deserialize<level>(file.text);
         return level;
     }
 }

@@ -38,11 +38,15 @@ public sealed class Game : IDisposable
         Restart();
     }
 
-    /// <summary>Starts the game again, as the program does, keeping the saved progress.</summary>
-    public void Restart()
+    /// <summary>
+    /// Starts the game again, as the program does, keeping the saved progress; returns what the
+    /// start printed.
+    /// </summary>
+    public string Restart()
     {
-        host.Start();
         output.GetStringBuilder().Clear();
+        host.Start();
+        return output.ToString();
     }
 
     /// <summary>

@@ -12,11 +12,10 @@ public class JobTests
     public void Start_OpensTheMissionSelectAndLoopsTheMainTheme()
     {
         using Game game = new Game();
+        string said = game.Restart();
         Assert.Equal(36, Host.Shown("Mission").Count);
-        AudioSource music = game.Audio.musicSource;
-        Assert.Equal("mainTheme", music.clip.name);
-        Assert.True(music.loop && music.isPlaying);
-        Assert.Equal(game.Audio.musicVolume, music.volume);
+        Assert.Contains("sound on music: mainTheme (loop)", said);
+        Assert.Equal(game.Audio.musicVolume, game.Audio.musicSource.volume);
     }
 
     [Fact]
@@ -116,10 +115,19 @@ public class JobTests
         Assert.Equal(LevelPrototype.gameView.right, game.Level.Active_View);
         Assert.False(game.Level.ViewsCanvases[0].GetComponent<Canvas>().enabled);
         Assert.True(game.Level.ViewsCanvases[3].GetComponent<Canvas>().enabled);
-        game.Do("swipe right", "swipe down");
-        Assert.Equal(LevelPrototype.gameView.top, game.Level.Active_View);
-        game.Do("swipe up");
-        Assert.Equal(LevelPrototype.gameView.front, game.Level.Active_View);
+        // The sides turn in a ring; the top only goes back up to the front.
+        string[] steps =
+        {
+            "right front", "left right", "left rear", "left left", "left front",
+            "right left", "right rear", "right right", "right front",
+            "down top", "left top", "right top", "down top", "up front", "up front"
+        };
+        foreach (string step in steps)
+        {
+            string[] swipe = step.Split(' ');
+            game.Do("swipe " + swipe[0]);
+            Assert.Equal(swipe[1], game.Level.Active_View.ToString());
+        }
         game.Do("tap JammerButton", "drag Jammer 200 100", "swipe left");
         Assert.Equal(LevelPrototype.gameView.front, game.Level.Active_View);
     }
@@ -165,6 +173,14 @@ public class JobTests
         Assert.Equal("wire_selected", Game.Shown("Jumpwire_Button_7").GetComponent<Image>().sprite.name);
         Assert.Equal("wire_selected", Game.Shown("Jumpwire_Button_6").GetComponent<Image>().sprite.name);
         Assert.Equal("wire", Game.Shown("Jumpwire_Button_4").GetComponent<Image>().sprite.name);
+        // A third wire waits for a free slot; a tap on a chosen wire clears its slot.
+        game.Jump(8);
+        Assert.Equal(new[] { 7, 6 }, game.Level.SelectedWiresJumwire);
+        Assert.Equal("wire", Game.Shown("Jumpwire_Button_8").GetComponent<Image>().sprite.name);
+        game.Jump(6);
+        Assert.Equal(new[] { 7, -1 }, game.Level.SelectedWiresJumwire);
+        game.Probe(3, 5, 3);
+        Assert.Equal(new[] { -1, 5 }, game.Level.SelectedWiresMesure);
     }
 
     [Fact]
@@ -217,16 +233,18 @@ public class JobTests
     [Fact]
     public void Countdown_RunsTheTimeTheBarAndTheTimerThenFails()
     {
-        using Game game = new Game();
-        game.Play(1);
-        Assert.Equal("0:29", Game.TextOf("front"));
+        using Game game = new Game(unlockedLevel: 36);
+        game.Play(9);
+        Assert.Equal("1:59", Game.TextOf("front"));
         Assert.False(Game.IsShown("left"));
-        game.Do("wait 15");
+        game.Do("wait 55");
+        Assert.Equal("1:04", Game.TextOf("front"));
+        game.Do("wait 5");
         Assert.InRange(Game.Shown("ProgressBar").GetComponent<Image>().fillAmount, 0.5f, 0.55f);
         game.Do("swipe left");
         Assert.True(Game.IsShown("right"));
         Assert.False(Game.IsShown("front"));
-        string said = game.Do("wait 15");
+        string said = game.Do("wait 60");
         Assert.Contains("Time is up", said);
         Assert.Contains("Level Failed", said);
     }

@@ -10,49 +10,6 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
-    public void SlotRules_ATapClearsAChosenWireAndAThirdWireWaitsForAFreeSlot()
-    {
-        using Game game = new Game(unlockedLevel: 36);
-        game.Play(7);
-        game.Jump(4, 6, 7);
-        Assert.Equal(new[] { 4, 6 }, game.Level.SelectedWiresJumwire);
-        Assert.Equal("wire", Game.Shown("Jumpwire_Button_7").GetComponent<Image>().sprite.name);
-        game.Jump(6);
-        Assert.Equal(new[] { 4, -1 }, game.Level.SelectedWiresJumwire);
-        game.Probe(3, 5, 3);
-        Assert.Equal(new[] { -1, 5 }, game.Level.SelectedWiresMesure);
-    }
-
-    [Fact]
-    public void SwipeRing_SidesTurnInARingAndTheTopOnlyGoesBackUp()
-    {
-        using Game game = new Game(unlockedLevel: 36);
-        game.Play(7);
-        string[] steps =
-        {
-            "left right", "left rear", "left left", "left front",
-            "right left", "right rear", "right right", "right front",
-            "down top", "left top", "right top", "down top", "up front", "up front"
-        };
-        foreach (string step in steps)
-        {
-            string[] swipe = step.Split(' ');
-            game.Do("swipe " + swipe[0]);
-            Assert.Equal(swipe[1], game.Level.Active_View.ToString());
-        }
-    }
-
-    [Fact]
-    public void Timer_ShowsWholeMinutesAndPaddedSeconds()
-    {
-        using Game game = new Game(unlockedLevel: 36);
-        game.Play(9);
-        Assert.Equal("1:59", Game.TextOf("front"));
-        game.Do("wait 55");
-        Assert.Equal("1:04", Game.TextOf("front"));
-    }
-
-    [Fact]
     public void Beeps_GoFromOneToTwoAtHalfTimeAndToFourPastThreeQuarters()
     {
         using Game game = new Game();
@@ -152,7 +109,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void JammerMission3_NeedsGsmJammedAfter20Seconds()
+    public void JammerMission3_NeedsGsmJammedWithinTheFirst20Seconds()
     {
         using (Game game = new Game(unlockedLevel: 36))
         {

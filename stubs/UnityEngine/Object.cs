@@ -62,11 +62,6 @@ namespace UnityEngine
                 SceneState.DestroyNow(obj);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Cloner.Instantiate(original, null, false);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return Cloner.Instantiate(original, parent, false);
@@ -88,24 +83,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class RangeAttribute : Attribute
     {
-        public readonly float min;
-        public readonly float max;
-
         public RangeAttribute(float min, float max)
         {
-            this.min = min;
-            this.max = max;
         }
     }
 }

@@ -25,11 +25,6 @@ namespace UnityEngine
             return button == 0 && mousePressed && !pressedLastFrame;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && mousePressed;
-        }
-
         public static bool GetMouseButtonUp(int button)
         {
             return button == 0 && !mousePressed && pressedLastFrame;
@@ -105,11 +100,6 @@ namespace UnityEngine
                 lines.Add(pair.Key + "=" + pair.Value);
             File.WriteAllLines(FilePath, lines);
         }
-
-        public static void DeleteAll()
-        {
-            File.Delete(FilePath);
-        }
     }
 
     public class AudioSource : Behaviour
@@ -117,14 +107,12 @@ namespace UnityEngine
         public float volume = 1;
         public bool loop;
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
         // What the source was told to play and whether it was stopped, for the host to show.
         public List<AudioClip> started = new List<AudioClip>();
         public bool stopped;
 
         public void Play()
         {
-            isPlaying = true;
             started.Add(clip);
         }
 
@@ -135,7 +123,6 @@ namespace UnityEngine
 
         public void Stop()
         {
-            isPlaying = false;
             stopped = true;
         }
     }

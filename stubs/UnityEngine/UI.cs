@@ -64,7 +64,6 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position;
     }
 
     public interface IBeginDragHandler
