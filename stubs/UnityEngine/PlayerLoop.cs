@@ -193,7 +193,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             // OnDestroy runs while the tree can still be reached; it counts as destroyed after.
-            List<Object> destroyed = new List<Object> { obj };
+            List<Object> destroyed = new List<Object>();
             if (obj is GameObject gameObject)
             {
                 Transform parent = gameObject.transform.parent;
@@ -201,12 +201,13 @@ namespace UnityEngine
                     roots.Remove(gameObject);
                 else
                     parent.children.Remove(gameObject.transform);
-                destroyed.Clear();
                 CollectTree(gameObject, destroyed);
             }
-            else if (obj is Component component)
+            else
             {
-                component.gameObject.components.Remove(component);
+                if (obj is Component component)
+                    component.gameObject.components.Remove(component);
+                destroyed.Add(obj);
             }
             foreach (Object dying in destroyed)
             {
