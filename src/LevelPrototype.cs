@@ -585,16 +585,15 @@ public class LevelPrototype : MonoBehaviour
 
             tmp.Apply();
 
-            TransformButton(tmp, btn.obj);
+            TransformButton(tmp, btn.obj, btn.view);
 
         }
     }
     // stretching button images over original textures
-    public void TransformButton(Texture2D new_texture, GameObject obj){
+    public void TransformButton(Texture2D new_texture, GameObject obj, int view_id){
         // The patch is drawn 2% larger, for example 45 * 1.02 = 45.9, so its edge covers the
         // outline of the button under it.
         float s_fact = 1.02f;
-        int view_id = obj.GetComponent<buttonInteraction>().view;
         // view_res is indexed by the button's view number. This depends on ColectViews adding the
         // views in ViewsCanvases order, which is the same order MakeButtons numbers them 0..4.
         GameObject canvas = view_res[view_id].view_obj;

@@ -144,6 +144,10 @@ public class JobTests
         Assert.Equal(45, wire.sprite.texture.width);
         Assert.Contains("has no button", game.Do("tap Wire_Button_1"));
         Assert.Single(game.Level.CuttedWiresIds);
+        // Redrawn as ReInitializeOverlay's comment says, the cut wire keeps its patch.
+        game.Level.UsedButtonsRestart();
+        game.Level.ReInitializeOverlay();
+        Assert.Equal("FrontView", Game.Shown("Wire_Button_1").transform.parent.name);
     }
 
     [Fact]
