@@ -349,8 +349,6 @@ public class LevelPrototype : MonoBehaviour
 
     // updating mode tools canvases
     private void ActiveToolUIUpdate(){
-        int index = (int)ToolMode;
-
         // deactivate displayed
         ViewsCanvases[(int)Active_View].GetComponent<ViewContainer>().WireCutModeCanvas.
          GetComponent<Canvas>().enabled = false;
@@ -365,31 +363,31 @@ public class LevelPrototype : MonoBehaviour
 
 
 
-        // The jammer (4) has no canvas of its own, so with it active no button layer is shown. The
+        // The jammer has no canvas of its own, so with it active no button layer is shown. The
         // multimeter uses both its object and the measure canvas.
-        switch (index)
+        switch (ToolMode)
         {
-            case 0:
+            case ActiveTool.WireCut:
                 ViewsCanvases[(int)Active_View].GetComponent<ViewContainer>().WireCutModeCanvas.
                  GetComponent<Canvas>().enabled = true;
 
                 break;
-            case 1:
+            case ActiveTool.SrewDriver:
                 ViewsCanvases[(int)Active_View].GetComponent<ViewContainer>().SrewDriverMadeCanvas.
                  GetComponent<Canvas>().enabled = true;
                 break;
-            case 2:
+            case ActiveTool.JumperWire:
                 ViewsCanvases[(int)Active_View].GetComponent<ViewContainer>().JumpWireCanvas.
                  GetComponent<Canvas>().enabled = true;
 
                 break;
-            case 3:
+            case ActiveTool.Multiced:
                 multimeter.gameObject.SetActive(true);
                 ViewsCanvases[(int)Active_View].GetComponent<ViewContainer>().MesureModeCanvas.
                  GetComponent<Canvas>().enabled = true;
                 break;
 
-            case 4:
+            case ActiveTool.Jammer:
                 jammer.gameObject.SetActive(true);
 
                 break;
@@ -942,7 +940,7 @@ public class LevelPrototype : MonoBehaviour
                // For a lidless level the overlay is the "_cuted" image. A lidded level takes the
                // "_unscrewed" overlay plus the "_unlid" and "_unlid_cuted" pair shown after the
                // lid comes off.
-               if((int)leve_type == 0){
+               if(leve_type == LevelType.NoLid){
                    textures_front.defalt.overlay = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,1)));
                }
                else if(leve_type == LevelType.OneLid){
@@ -970,7 +968,7 @@ public class LevelPrototype : MonoBehaviour
             if(id_view == 1){
                 asset_view = "left";
                 textures_left.defalt.defalt = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,0)));
-                if((int)leve_type == 0){
+                if(leve_type == LevelType.NoLid){
                    textures_left.defalt.overlay = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,1)));
                 }
                 else if(leve_type == LevelType.OneLid){
@@ -995,7 +993,7 @@ public class LevelPrototype : MonoBehaviour
             if(id_view == 2){
                  asset_view = "rear";
                 textures_rear.defalt.defalt = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,0)));
-                if((int)leve_type == 0){
+                if(leve_type == LevelType.NoLid){
                     textures_rear.defalt.overlay = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,1)));
                 }
                 else if(leve_type == LevelType.OneLid){
@@ -1019,7 +1017,7 @@ public class LevelPrototype : MonoBehaviour
             if(id_view == 3){
                 asset_view = "right";
                 textures_right.defalt.defalt = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,0)));
-                if((int)leve_type == 0){
+                if(leve_type == LevelType.NoLid){
                    textures_right.defalt.overlay = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,1)));
                 }
                 else if(leve_type == LevelType.OneLid){
@@ -1043,7 +1041,7 @@ public class LevelPrototype : MonoBehaviour
             else{
                 asset_view = "top";
                 textures_top.defalt.defalt = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,0)));
-                if((int)leve_type == 0){
+                if(leve_type == LevelType.NoLid){
                     textures_top.defalt.overlay = SpriteToTexture(Resources.Load<Sprite>(GetAsset(asset_view,1)));
                 }
                 else if(leve_type == LevelType.OneLid){
@@ -1073,7 +1071,7 @@ public class LevelPrototype : MonoBehaviour
         // while the lid is on and get them back in any other state. Lights have no Button, so only
         // their image is toggled.
         if(leve_type == LevelType.OneLid){
-            if((int)level_state == 0){
+            if(level_state == levelState.Default){
                 foreach(buttons_dataholder btn in buttons){
                     if(btn.under_lid == 1){
 										btn.obj.GetComponent<Image>().enabled = false;
@@ -1234,7 +1232,7 @@ public class LevelPrototype : MonoBehaviour
             }
             // using original texture base 
 
-            if((int)leve_type == 0){
+            if(leve_type == LevelType.NoLid){
                 tmp.GetComponent<RawImage>().texture = GetOriginalTexture(count,0,0);
             }else
             if(leve_type == LevelType.OneLid){
