@@ -557,27 +557,27 @@ public class LevelPrototype : MonoBehaviour
             Texture2D view_texture = GetOriginalTexture(view.GetComponent<ViewContainer>().ViewId,1,(int)level_state);
              Texture2D tmp = new Texture2D((int)button_size_x,(int)button_size_y, TextureFormat.ARGB32, false);
 
-            int assets_x = (int)button_size_y;
-            int assets_y = (int)button_size_x;
+            int assets_x = (int)button_size_x;
+            int assets_y = (int)button_size_y;
 
             // The button position is stored in full asset pixels (1368x768) while the canvas shows
             // the view at half size, so it is halved here to reach the sample centre. For position
             // (400, 300) the patch columns run 178..222 and the rows 596..640.
-            int ax = (int)((int)(btn.position.x) / 2 );
+            int ax = (int)btn.position.x / 2;
 
-            int iy, idx;
-            for (int j = 0; j < assets_y; j++) {
-                for (int i = 0; i < assets_x; i++) {
-                    iy = ax - assets_y / 2 + j;
+            int ix, iy;
+            for (int j = 0; j < assets_x; j++) {
+                for (int i = 0; i < assets_y; i++) {
+                    ix = ax - assets_x / 2 + j;
                     // Texture rows count up from the bottom but button y counts down from the top,
                     // so the row is mirrored against assets_resolution_height. With y = 300 the
                     // patch starts at 768 - (150 + 22) = 596.
-                    idx = assets_resolution_height - (((int)btn.position.y / 2 + assets_x / 2) ) + i;
+                    iy = assets_resolution_height - (((int)btn.position.y / 2 + assets_y / 2) ) + i;
                     // The patch is read from the overlay texture of the current state, so the
                     // button's area now shows that image instead of the base picture. Both patch
                     // sides come from button_size values that Start sets to 45, which makes the
                     // patch square.
-                    tmp.SetPixel(j, i, view_texture.GetPixel(iy, idx));
+                    tmp.SetPixel(j, i, view_texture.GetPixel(ix, iy));
                 }
             }
 
