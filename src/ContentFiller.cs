@@ -23,7 +23,7 @@ public class ContentFiller : MonoBehaviour
 
         for (int i = 1; i < 37; i++)
         {
-            LevelButton prefab = Instantiate(model, new Vector3(0,0), Quaternion.identity) as LevelButton;
+            LevelButton prefab = Instantiate(model, new Vector3(0,0), Quaternion.identity);
             // Buttons are spaced 265 units apart, e.g. mission 3 sits at x = 795.
             prefab.GetComponent<RectTransform>().position = new Vector3(i * ( offset + 150)  , 0, 0);
             prefab.transform.SetParent(transform, false);

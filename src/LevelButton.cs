@@ -32,7 +32,6 @@ public class LevelButton : MonoBehaviour
 
     public void OnButtonPressed()
     {
-        Transform parent = transform.parent.root;
         Debug.Log(levelTag);
     }
 

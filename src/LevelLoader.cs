@@ -10,8 +10,7 @@ public class LevelLoader
     public level Load(int id)
     {
         TextAsset file = Resources.Load<TextAsset>("Levels/Level" + id + "/level" + id);
-        level level = new DeserializerBuilder().Build().Deserialize<level>(file.text);
-        return level;
+        return new DeserializerBuilder().Build().Deserialize<level>(file.text);
     }
 }
 

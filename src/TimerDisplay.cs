@@ -29,9 +29,7 @@ public class TimerDisplay : MonoBehaviour
         {
             secPadding = "0";
         }
-        string result = ""+minutes + ":"+secPadding + seconds;
-
-        return result;
+        return ""+minutes + ":"+secPadding + seconds;
 
     }
     /// <summary>

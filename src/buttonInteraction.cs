@@ -59,8 +59,7 @@ public class buttonInteraction : MonoBehaviour
         if (State)
         {
             this.gameObject.GetComponent<Image>().sprite = Active;
-            SpriteState objSpriteState = new SpriteState();
-            objSpriteState = this.gameObject.GetComponent<Button>().spriteState;
+            SpriteState objSpriteState = this.gameObject.GetComponent<Button>().spriteState;
 
             objSpriteState.highlightedSprite = Unactive;
             objSpriteState.pressedSprite = Unactive;
@@ -70,8 +69,7 @@ public class buttonInteraction : MonoBehaviour
         {
             this.gameObject.GetComponent<Image>().sprite = Unactive;
 
-            SpriteState objSpriteState = new SpriteState();
-            objSpriteState = this.gameObject.GetComponent<Button>().spriteState;
+            SpriteState objSpriteState = this.gameObject.GetComponent<Button>().spriteState;
 
             objSpriteState.highlightedSprite = Active;
             objSpriteState.pressedSprite = Active;
