@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds references to three image slots; no behaviour is shown.
+/// Holds references to three image slots; it has no behaviour of its own.
 /// </summary>
 public class GameView : MonoBehaviour
 {

@@ -25,7 +25,7 @@ public class Jammer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     private Image wifi_image;
 
     private Vector3 startPosition;
-    AudioManager AudioManager;
+    AudioManager audioManager;
 
 
 
@@ -41,7 +41,7 @@ public class Jammer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         amfm_image = am_fm_button.GetComponent<Image>();
         wifi_image = wifi_button.GetComponent<Image>();
 
-        AudioManager = GameObject.Find("AudioManager").GetComponent<AudioManager>();
+        audioManager = GameObject.Find("AudioManager").GetComponent<AudioManager>();
     }
 
 
@@ -74,7 +74,7 @@ public class Jammer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
     public void GSM_clicked()
     {
-        AudioManager.playClick();
+        audioManager.playClick();
 
         this.gsm_enabled = !this.gsm_enabled;
 
@@ -91,7 +91,7 @@ public class Jammer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
     public void AMFM_clicked()
     {
-        AudioManager.playClick();
+        audioManager.playClick();
 
         this.am_fm_ebabled = !this.am_fm_ebabled;
 
@@ -107,7 +107,7 @@ public class Jammer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
     public void WIFI_clicked()
     {
-        AudioManager.playClick();
+        audioManager.playClick();
 
         this.wifi_enabled = !this.wifi_enabled;
 

@@ -22,7 +22,7 @@ public class LevelButton : MonoBehaviour
 
     void Awake()
     {
-        // img is assigned here but never read in the shown code.
+        // img is assigned here but never read.
         img = this.GetComponent(typeof(Image)) as Image;
         text = this.transform.Find("Text").gameObject.GetComponent(typeof(Text)) as Text;
         // Child lookups by the names "Text" and "Image"; a renamed or missing child makes Find
